@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class FallPoint : MonoBehaviour
+{
+    private GameObject player;
+    private GameObject girl;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Looked up every frame, so the tagged player or girl can be spawned or removed at any
+        // time.
+        player = GameObject.FindGameObjectWithTag("Player");
+        girl = GameObject.FindGameObjectWithTag("Girl");
+
+        if (player != null)
+        {
+            Vector3 tmp = player.transform.position;
+            // Falling below this object's height counts as death for the player and for the girl
+            // alike.
+            if (tmp.y < this.transform.position.y)
+            {
+                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().PlayerDead();
+            }
+        }
+
+        if (girl != null)
+        {
+            Vector3 tmp = girl.transform.position;
+            if (tmp.y < this.transform.position.y)
+            {
+                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().PlayerDead();
+            }
+        }
+    }
+}

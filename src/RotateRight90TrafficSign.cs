@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class RotateRight90TrafficSign : BaseTrafficSign {
+
+    // Use this for initialization
+    protected override void Start () {
+        base.Start();
+    }
+
+    // Update is called once per frame
+    protected override void Update () {
+        base.Update();
+    }
+
+    protected override void StartEffect() {
+        base.StartEffect();
+        // Turns right 90° and then moves on in StateMove.
+        ai.ChangeState(new StateRotateRight90());
+    }
+}
