@@ -56,6 +56,7 @@ public class BoarAI : BaseCharacter {
             state.Update();
         }
         else {
+            UpdateWander();
             stateTop.Update();
         }
 
