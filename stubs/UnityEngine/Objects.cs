@@ -41,6 +41,9 @@ namespace UnityEngine {
         public bool active = true;
         public readonly Transform transform;
 
+        // Active and not destroyed.
+        internal bool live => active && !destroyed;
+
         // A new object is in the loaded scene, as in Unity; the host takes prefabs out with Engine.Prefab.
         public GameObject(string name) {
             this.name = name;
