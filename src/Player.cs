@@ -29,6 +29,10 @@ public class Player : MonoBehaviour {
     private Vector3 startmoveposition = default(Vector3);
     private Animator animator;
 
+    // A key-down lasts one frame, while FixedUpdate runs zero or more times in a frame, so Update
+    // keeps it until the next FixedUpdate reads and clears it.
+    private bool signKeyDown, previousSignKeyDown, nextSignKeyDown;
+
     void Start()
     {
         // Detaching from any parent lets the player move in world space without following a
@@ -103,7 +107,7 @@ public class Player : MonoBehaviour {
             }
 
             // 標識の設置と取り除き
-            if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.LeftShift))
+            if (this.signKeyDown)
             {
                 if (isOverlaping)
                 {
@@ -117,7 +121,7 @@ public class Player : MonoBehaviour {
         }
 
         this.hyousikijenelate();
-
+        this.signKeyDown = this.previousSignKeyDown = this.nextSignKeyDown = false;
 
         if (ismove)
         {
@@ -138,6 +142,13 @@ public class Player : MonoBehaviour {
         this.animator.SetFloat("MoveDistance", ismove == false ? 0 : 1);
     }
 
+    void Update()
+    {
+        this.signKeyDown |= Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.LeftShift);
+        this.previousSignKeyDown |= Input.GetKeyDown(KeyCode.Q);
+        this.nextSignKeyDown |= Input.GetKeyDown(KeyCode.E);
+    }
+
 
 
 
@@ -146,11 +157,11 @@ public class Player : MonoBehaviour {
     /// </summary>
     void hyousikijenelate() {
         // The index is clamped to the range 0 to hyousiki_rist.Length - 1.
-        if (Input.GetKeyDown(KeyCode.Q) && this.hyousiki_number > 0)
+        if (this.previousSignKeyDown && this.hyousiki_number > 0)
         {
             this.hyousiki_number--;
         }
-        if (Input.GetKeyDown(KeyCode.E) && this.hyousiki_number < this.hyousiki_rist.Length - 1)
+        if (this.nextSignKeyDown && this.hyousiki_number < this.hyousiki_rist.Length - 1)
         {
             this.hyousiki_number++;
         }

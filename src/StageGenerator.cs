@@ -94,7 +94,7 @@ public class StageGenerator : MonoBehaviour {
     private void ReadStage() {
         // Path is relative to Application.dataPath, so the text files must be available there at
         // runtime.
-        StreamReader sr = new StreamReader(Application.dataPath + "/StageData/" + "Stage" + _stageNumber.ToString()+ ".txt");
+        using StreamReader sr = new StreamReader(Application.dataPath + "/StageData/" + "Stage" + _stageNumber.ToString()+ ".txt");
 
         /*
          * メモ：stageの横一列を_currentRowで読み取り、それぞれの要素を_currentElementへ格納
