@@ -89,7 +89,7 @@ public class BoarAI : BaseCharacter {
 
         GirlAI foundCompornent = collider.gameObject.GetComponent<GirlAI>();
         Player found = collider.gameObject.GetComponent<Player>();
-        // Touching the girl or the player kills her: it sets GameManager to state 4.
+        // Touching the girl or the player kills her: it sets GameManager to state Dead.
         if (foundCompornent != null || found != null) {
             GameManager gm = GameObject.FindWithTag("GameManager").GetComponent<GameManager>();
             gm.PlayerDead();

@@ -25,8 +25,8 @@ public class Fade : MonoBehaviour {
             Color color = gameObject.GetComponent<UnityEngine.UI.Image>().color;
             if (color.a > 0f)
             {
-                // GameStart is called on every frame while fading in, and each call sets state 1
-                // again.
+                // GameStart is called on every frame while fading in, and each call sets state
+                // Start again.
                 gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color(0, 0, 0, Mathf.Lerp(1, 0, time));
                 if(gameManager != null)
                     gameManager.GetComponent<GameManager>().GameStart();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GameManager : MonoBehaviour {
     [SerializeField]
-    private int state;
+    private GameMode state;
     [SerializeField]
     private float time;
     [SerializeField]
@@ -20,10 +20,10 @@ public class GameManager : MonoBehaviour {
         Dead();
         Result();
 
-        // Z forces state 4, which reloads the level on the next frame.
+        // Z forces Dead, which reloads the level on the next frame.
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            state = 4;
+            state = GameMode.Dead;
         }
         if(Input.GetKeyDown(KeyCode.M))
         {
@@ -33,7 +33,7 @@ public class GameManager : MonoBehaviour {
 
     void CountDown()
     {
-        if (state != 1)
+        if (state != GameMode.Start)
         {
             return;
         }
@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour {
         // When the timer expires, the girl switches from her initial wait to StateMove.
         if (time >= MaxCountDownTime)
         {
-            state = 2;
+            state = GameMode.Play;
             GameObject obj = GameObject.FindWithTag("Girl");
             if (obj != null)
             {
@@ -57,17 +57,17 @@ public class GameManager : MonoBehaviour {
 
     void Dead()
     {
-        if (state != 4)
+        if (state != GameMode.Dead)
         {
             return;
         }
-        // Reloads on every frame while state stays 4; loading the level creates a new manager.
+        // Reloads on every frame while state stays Dead; loading the level creates a new manager.
         Application.LoadLevel(Application.loadedLevelName);
     }
 
     void Result()
     {
-        if (state != 3)
+        if (state != GameMode.Goal)
         {
             return;
         }
@@ -77,21 +77,21 @@ public class GameManager : MonoBehaviour {
     //フェードが終わったことの受け取り
     public void GameStart()
     {
-        state = 1;
+        state = GameMode.Start;
     }
 
     public void Goal()
     {
         GameObject obj = GameObject.FindGameObjectWithTag("MenuFade");
-        // Goal sets state 3 and starts the MenuFade fade-out; an object with the MenuFade tag must
+        // It sets state Goal and starts the MenuFade fade-out; an object with the MenuFade tag must
         // exist.
-        state = 3;
+        state = GameMode.Goal;
         obj.GetComponent<Fade>().isFade = true;
     }
     
     public void PlayerDead()
     {
-        state = 4;
+        state = GameMode.Dead;
     }
 
     public int getCountDownTime()
