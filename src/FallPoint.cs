@@ -20,10 +20,9 @@ public class FallPoint : MonoBehaviour
 
         if (player != null)
         {
-            Vector3 tmp = player.transform.position;
             // Falling below this object's height counts as death for the player and for the girl
             // alike.
-            if (tmp.y < this.transform.position.y)
+            if (player.transform.position.y < this.transform.position.y)
             {
                 GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().PlayerDead();
             }
@@ -31,8 +30,7 @@ public class FallPoint : MonoBehaviour
 
         if (girl != null)
         {
-            Vector3 tmp = girl.transform.position;
-            if (tmp.y < this.transform.position.y)
+            if (girl.transform.position.y < this.transform.position.y)
             {
                 GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().PlayerDead();
             }

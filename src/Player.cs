@@ -202,7 +202,7 @@ public class Player : MonoBehaviour {
 
         // Signs are placed at the player's position with a fixed 180 degree yaw, whatever way the
         // player faces.
-        GameObject obj = Instantiate(hyousiki_rist[hyousiki_number], position, Quaternion.Euler(0, 180, 0)) as GameObject;
+        Instantiate(hyousiki_rist[hyousiki_number], position, Quaternion.Euler(0, 180, 0));
         
     }
 

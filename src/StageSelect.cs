@@ -46,10 +46,6 @@ public class StageSelect : MonoBehaviour {
                 List[i].transform.localScale = new Vector3(0.8f, 0.8f, 1f);
         }
 
-        string stageName = "Stage" + (number + 1);
-        
-        
-
         if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Return)) {
             // Stage numbers are 1-based for StageGenerator. Scene "Stage1" is always loaded; the
             // chosen map comes from the singleton.
